@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -50,10 +51,11 @@ namespace Mietspiegel2026App
                     return;
                 }
 
-                // Parses with the current culture, so under a German locale "54,5" is read as
-                // 54.5, while "54.5" is not. Zero and negative areas are rejected here, so the
-                // per-square-metre and total prices below always use a positive area.
-                if (!double.TryParse(txtWohnflaeche.Text, out double wohnflaeche) || wohnflaeche <= 0)
+                // Parses with the current culture and no thousands separators, so under a German
+                // locale "54,5" is read as 54.5, while "54.5" is rejected instead of read as 545.
+                // Zero and negative areas are rejected here, so the per-square-metre and total
+                // prices below always use a positive area.
+                if (!double.TryParse(txtWohnflaeche.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out double wohnflaeche) || wohnflaeche <= 0)
                 {
                     lblError.Text = "Bitte eine gültige Wohnfläche (Zahl > 0) eingeben.";
                     ResetLabels();
